@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+namespace Com.Google.Android.Gms.Games.Stats {
+	public interface Stats {
+		/// <summary>
+		/// Starts an asynchronous load of player statistics. The result arrives through the
+		/// returned PendingResult.
+		/// </summary>
+		global::Com.Google.Android.Gms.Common.Api.PendingResult<global::Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResultObject> loadPlayerStats(global::Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+
+	}
+}
