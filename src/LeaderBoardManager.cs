@@ -10,7 +10,7 @@ using GooglePlayGames.BasicApi;
 public class LeaderBoardManager : MonoBehaviour
 {
     public static bool LoggedIn;
-    public static string leaderboard = "YOUR_LEADERBOARD_ID";
+    public static string leaderboard = GPGSIds.leaderboard_ark_defenders;
 
     void Start()
     {
