@@ -22,6 +22,14 @@ public abstract class Scene : IDisposable
         Host.SetBuildScenes("Menu", "Main", "Tutorial", "Intro", "Loading");
         Host.Reset(saveFolder);
         UnityEngine.Random.InitState(1);
+        Spawned.Points.Clear();
+    }
+
+    // Put on a prefab: records where each of its copies appeared.
+    protected class Spawned : MonoBehaviour
+    {
+        public static readonly System.Collections.Generic.List<Vector3> Points = new System.Collections.Generic.List<Vector3>();
+        void Awake() => Points.Add(transform.position);
     }
 
     public void Dispose() => Directory.Delete(saveFolder, true);
@@ -71,6 +79,7 @@ public abstract class Scene : IDisposable
         behaviour.speed = 8;
         behaviour.DestroyTime = lifetime;
         behaviour.MiniExplosion = Effect("MiniExplosion");
+        bullet.AddComponent<Spawned>();
         return bullet;
     }
 
