@@ -131,6 +131,16 @@ public abstract class Scene : IDisposable
         return controller;
     }
 
+    protected static void Tap()
+    {
+        Host.Press(new Vector2(540, 960));
+        Host.Step();
+        Host.Release();
+        Host.Step();
+    }
+
+    protected static string ActiveScene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
     protected static void PressAt(float x, float y) => Host.Press(Host.ScreenPoint(new Vector3(x, y, 0)));
     protected static void MoveTo(float x, float y) => Host.Move(Host.ScreenPoint(new Vector3(x, y, 0)));
     protected static int Shots => Host.Sounds.Count(s => s == "shot");
