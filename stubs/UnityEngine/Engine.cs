@@ -56,7 +56,15 @@ namespace UnityEngine
         {
             if (!(c is MonoBehaviour m)) return;
             if (!m.awoken) { m.awoken = true; Send(m, "Awake"); }
-            if (m.enabled && m.gameObject.Live) Send(m, "OnEnable");
+            if (m.enabled && m.gameObject.Live) Enable(m, true);
+        }
+
+        // OnEnable and OnDisable alternate: each is sent only when the behaviour's state changes.
+        internal static void Enable(MonoBehaviour m, bool on)
+        {
+            if (m.onEnabled == on) return;
+            m.onEnabled = on;
+            Send(m, on ? "OnEnable" : "OnDisable");
         }
 
         internal static IEnumerable<GameObject> Subtree(GameObject g) =>
@@ -71,7 +79,7 @@ namespace UnityEngine
                 foreach (var m in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (live) { Wake(m); continue; }
-                    if (m.enabled && m.awoken) Send(m, "OnDisable");
+                    Enable(m, false);
                     StopRoutines(m);
                 }
             }
@@ -128,7 +136,7 @@ namespace UnityEngine
             {
                 var copy = (Component)c.Copy();
                 copy.gameObject = g;
-                if (copy is MonoBehaviour m) m.awoken = m.started = false;
+                if (copy is MonoBehaviour m) m.awoken = m.started = m.onEnabled = false;
                 copy.Cloned();
                 g.components.Add(copy);
                 map[c] = copy;
@@ -214,8 +222,7 @@ namespace UnityEngine
             if (g.destroyed) return;
             var all = Subtree(g).ToList();
             foreach (var x in all.Where(x => x.Live))
-                foreach (var m in x.components.OfType<MonoBehaviour>().ToList())
-                    if (m.enabled && m.awoken) Send(m, "OnDisable");
+                foreach (var m in x.components.OfType<MonoBehaviour>().ToList()) Enable(m, false);
             foreach (var x in all)
             {
                 x.destroyed = true;

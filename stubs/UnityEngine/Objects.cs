@@ -188,14 +188,14 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (this is MonoBehaviour m && m.awoken && gameObject.Live) Engine.Send(m, value ? "OnEnable" : "OnDisable");
+                if (this is MonoBehaviour m && m.awoken && gameObject.Live) Engine.Enable(m, value);
             }
         }
     }
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool awoken, started, onEnabled;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
