@@ -11,7 +11,7 @@ namespace UnityEngine.Purchasing
     public enum ProductType { Consumable, NonConsumable, Subscription }
     public enum InitializationFailureReason { PurchasingUnavailable }
     public enum PurchaseProcessingResult { Complete }
-    public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public interface IPurchasingModule { }
 

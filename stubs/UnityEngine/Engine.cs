@@ -239,7 +239,7 @@ namespace UnityEngine
             string name = pendingScene;
             pendingScene = null;
             foreach (var g in objects.Where(g => g.transform.parent is null && !g.kept && !g.prefab).ToList()) DestroyNow(g);
-            SceneManager.active = new Scene { name = name, buildIndex = Array.IndexOf(SceneManager.buildScenes, name) };
+            SceneManager.active = new Scene { name = name };
             SceneManager.Loaded();
         }
 

@@ -30,7 +30,7 @@ namespace UnityEngine
             AudioListener.volume = 1;
             Directory.CreateDirectory(saveFolder);
             Application.persistentDataPath = saveFolder;
-            SceneManager.active = new Scene { name = scene, buildIndex = Array.IndexOf(SceneManager.buildScenes, scene) };
+            SceneManager.active = new Scene { name = scene };
             Log.Clear(); Sounds.Clear(); Vibrations = 0; QuitAsked = false;
         }
 

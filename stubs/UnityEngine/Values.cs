@@ -12,7 +12,6 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     public struct Vector3
@@ -31,7 +30,6 @@ namespace UnityEngine
             float length = (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
             return length <= maxDistanceDelta || length == 0 ? target : current + d * (maxDistanceDelta / length);
         }
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Quaternion
