@@ -29,7 +29,7 @@ static class Program
         return effect;
     }
 
-    static T Text<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
+    static T Widget<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
 
     static GameObject EnemyGroup(string name, int hitPoints, GameObject coin)
     {
@@ -94,8 +94,8 @@ static class Program
         shoot.NormalBullet = shoot.SlowBullet = shoot.ExpansiveBullet = new[] { bullet };
         shoot.FireRate = 0.25f;
         shoot.WeaponIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "weapon" + i }).ToArray();
-        shoot.WeaponDisplay = Text<Image>("WeaponDisplay");
-        shoot.SpecialMoveBtn = Text<Image>("SpecialMoveBtn").gameObject;
+        shoot.WeaponDisplay = Widget<Image>("WeaponDisplay");
+        shoot.SpecialMoveBtn = Widget<Image>("SpecialMoveBtn").gameObject;
         shoot.DronePoints = new GameObject[0];
         camera.AddComponent<CameraShake>();
         camera.AddComponent<SuperNova>();
@@ -141,11 +141,11 @@ static class Program
         shootArea.AddComponent<Collider2D>().size = new Vector2(6, 6);
 
         var score = new GameObject("Score").AddComponent<ScoreScript>();
-        score.ScoreText = Text<Text>("ScoreText");
+        score.ScoreText = Widget<Text>("ScoreText");
         var gameOver = new GameObject("GameOver").AddComponent<GameOverScript>();
         gameOver.gameOverPanel = new GameObject("GameOverPanel");
         gameOver.gameOverPanel.SetActive(false);
-        gameOver.BestScoreText = Text<Text>("BestScoreText");
+        gameOver.BestScoreText = Widget<Text>("BestScoreText");
         gameOver.DefeatsUntilAdd = 3;
         gameOver.RewardVideo = new GameObject("RewardVideo");
         new GameObject("Pause").AddComponent<PauseScript>().PausePanel = new GameObject("PausePanel");
