@@ -141,8 +141,10 @@ public class SpecialTests : Scene
         Host.Run(0.2f);
         float speed = bullet.velocity.y, y = bullet.transform.position.y;
         Host.Run(0.2f);
-        Assert.True(bullet.velocity.y > speed && speed > 0);
-        Assert.True(bullet.transform.position.y > y && y > -3);
+        Assert.Equal(0.4, speed, 3);
+        Assert.Equal(0.8, bullet.velocity.y, 3);
+        Assert.Equal(-2.964, y, 3);
+        Assert.Equal(-2.848, bullet.transform.position.y, 3);
         Assert.Equal(-1, bullet.transform.position.x);
 
         cannon.Disable();

@@ -54,7 +54,8 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public void AddForce(Vector2 force) => velocity = velocity + force;
+        // Unity's default force mode: the velocity changes by force / mass times the physics step (mass 1, step 0.02 s).
+        public void AddForce(Vector2 force) => velocity = velocity + (Vector2)((Vector3)force * 0.02f);
     }
 
     public struct RaycastHit2D
