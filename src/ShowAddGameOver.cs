@@ -136,4 +136,10 @@ public class ShowAddGameOver : MonoBehaviour
         RewardBtn.SetActive(false);
     }
 
+    void OnDestroy()
+    {
+        videoAdd.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        videoAdd.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+    }
+
 }

@@ -129,14 +129,20 @@ public class ServiceTests : Scene
         Assert.Equal(0, ShowAddGameOver.NumberOfTries);
     }
 
-    [Fact]
-    public void TheRewardedVideoPaysOnceSavesAndShowsTheNotification()
+    static ShowAddGameOver GameOverAds()
     {
-        var stats = Stats();
         var ads = Add<ShowAddGameOver>("Game Over Ads");
         ads.MaxNumberOFTriers = 3;
         ads.RewardBtn = Make("Reward Button");
         ads.RewardNotification = Make("Reward Notification", false);
+        return ads;
+    }
+
+    [Fact]
+    public void TheRewardedVideoPaysOnceSavesAndShowsTheNotification()
+    {
+        var stats = Stats();
+        var ads = GameOverAds();
         RewardBasedVideoAd.SetReward("YOUR_REWARDED_AD_UNIT_ID", new Reward { Type = "coins", Amount = 50 });
         Host.Step();
 
@@ -150,5 +156,25 @@ public class ServiceTests : Scene
         stats.Currency = 0;
         stats.Load();
         Assert.Equal(50, stats.Currency);
+    }
+
+    [Fact]
+    public void AnEarlierGamesUnwatchedVideoIsNotPaidWithTheNextGamesVideo()
+    {
+        var stats = Stats();
+        RewardBasedVideoAd.SetReward("YOUR_REWARDED_AD_UNIT_ID", new Reward { Type = "coins", Amount = 75 });
+        GameOverAds();
+        ShowAddGameOver next = null;
+        SceneManager.sceneLoaded += scene => { stats = Stats(); next = GameOverAds(); };
+        Host.Step();
+
+        SceneManager.LoadScene("Main");
+        Host.Run(0.04f);
+        next.ShowAdd();
+
+        Assert.Equal(75, stats.Currency);
+        stats.Currency = 0;
+        stats.Load();
+        Assert.Equal(75, stats.Currency);
     }
 }

@@ -223,6 +223,8 @@ namespace UnityEngine
             var all = Subtree(g).ToList();
             foreach (var x in all.Where(x => x.Live))
                 foreach (var m in x.components.OfType<MonoBehaviour>().ToList()) Enable(m, false);
+            // OnDestroy follows OnDisable, once, for each behaviour whose object was active at some point.
+            foreach (var m in all.SelectMany(x => x.components.OfType<MonoBehaviour>()).Where(m => m.awoken).ToList()) Send(m, "OnDestroy");
             foreach (var x in all)
             {
                 x.destroyed = true;
