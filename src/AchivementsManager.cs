@@ -55,9 +55,7 @@ public class AchivementsManager : MonoBehaviour
     public void CheckGeneratorsPurchasedAchievement()
     {
         
-        // The loop stops at Length minus one, so the last entry in PurchasedCores is never
-        // checked.
-        for (int i = 0; i < PlayerStats._Instance.PurchasedCores.Length - 1; i++)
+        for (int i = 0; i < PlayerStats._Instance.PurchasedCores.Length; i++)
         {
             
             if (PlayerStats._Instance.PurchasedCores[i] != 0)

@@ -58,8 +58,8 @@ public class CinematicPhase1TextController : MonoBehaviour
             SceneManager.LoadScene("MissionSelection2");
         }
 
-        // Any tap skips the current line and starts typing the next one.
-        if (Input.GetMouseButtonDown(0))
+        // Any tap skips the current line and starts typing the next one, until the last line.
+        if (Input.GetMouseButtonDown(0) && messageOrder < typingMessage.Length)
         {
 
             CloseMessage();

@@ -18,6 +18,8 @@ public class EnemySpawner : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        // The groups' shared speed-up starts again with each game, as the score does.
+        DestroyWithChilds.IncreaseSpeed = 0;
         // Prefabs are loaded from Resources folders; an empty folder makes Range(0, 0) return 0
         // and the instantiate fails.
         NormalEnemies = Resources.LoadAll<GameObject>("EnemyGrups");

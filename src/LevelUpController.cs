@@ -65,8 +65,7 @@ public class LevelUpController : MonoBehaviour
     }
 
    /// <summary>
-   /// Adds 3 points each frame. If GainedExp is not a multiple of 3, the last step can push it
-   /// below zero and end the loop.
+   /// Adds 3 points each frame, or what is left of GainedExp when less than 3 remains.
    /// </summary>
    public IEnumerator AddExp()
     { 
@@ -74,8 +73,8 @@ public class LevelUpController : MonoBehaviour
         {
             
                 
-            PlayerStats._Instance.exp += 3;
-            GainedExp -= 3;
+            PlayerStats._Instance.exp += Mathf.Min(3, GainedExp);
+            GainedExp -= Mathf.Min(3, GainedExp);
 
                // A click skips the animation and puts all remaining experience in at once.
                if (Input.GetMouseButtonDown(0))

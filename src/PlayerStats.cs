@@ -138,6 +138,12 @@ public class PlayerStats : MonoBehaviour
         data._FourtCharacter = FourtCharacter;
         data._FifthChracter = FifthChracter;
         data._SixtCharacter = SixtCharacter;
+        data._SeventhCharacter = SeventhCharacter;
+        data._EightCharacter = EightCharacter;
+        data._NinthCharacter = NinthCharacter;
+        data._TenthCharacter = TenthCharacter;
+        data._EleventhCharacter = EleventhCharacter;
+        data._TwelfhtCharacter = TwelfhtCharacter;
 
         //Controls
         data.SwipeEnabled = SwipeEnabled;
@@ -223,7 +229,7 @@ public class PlayerStats : MonoBehaviour
             // The binder limits what the file may contain to PlayerData and int[]. Any other type
             // name throws SerializationException, which leaves Load, and so Awake, at that point.
             bf.Binder = new PlayerDataBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/PayerData5.dat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/PayerData5.dat", FileMode.Open);
             PlayerData data;
 
             data = (PlayerData)bf.Deserialize(file);
@@ -238,6 +244,12 @@ public class PlayerStats : MonoBehaviour
             FourtCharacter = data._FourtCharacter;
             FifthChracter = data._FifthChracter;
             SixtCharacter = data._SixtCharacter;
+            SeventhCharacter = data._SeventhCharacter;
+            EightCharacter = data._EightCharacter;
+            NinthCharacter = data._NinthCharacter;
+            TenthCharacter = data._TenthCharacter;
+            EleventhCharacter = data._EleventhCharacter;
+            TwelfhtCharacter = data._TwelfhtCharacter;
 
             IntroSeen = data._IntroSeen;
 

@@ -421,6 +421,7 @@ public class ShopManager : MonoBehaviour
                 {
 
                     case 0:
+                        Slot1Btn.interactable = true;
                         break;
 
                     case 1:
@@ -482,6 +483,7 @@ public class ShopManager : MonoBehaviour
                 {
 
                     case 0:
+                        Slot1Btn.interactable = true;
                         break;
 
                     case 1:
@@ -556,6 +558,7 @@ public class ShopManager : MonoBehaviour
                 {
 
                     case 0:
+                        Slot2Btn.interactable = true;
                         break;
 
                     case 1:
@@ -617,6 +620,7 @@ public class ShopManager : MonoBehaviour
                 {
 
                     case 0:
+                        Slot2Btn.interactable = true;
                         break;
                     case 1:
                         if (PlayerStats._Instance.SecondCharacter)

@@ -22,6 +22,9 @@ public class ShowAdd : MonoBehaviour
         else if(Instance != this)
         {
             Destroy(gameObject);
+            // Destroy waits for the end of the frame; disabled, this duplicate requests no banner
+            // in Start.
+            enabled = false;
         }
     }
     public void Start()

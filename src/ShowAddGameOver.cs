@@ -119,9 +119,9 @@ public class ShowAddGameOver : MonoBehaviour
             PlayerStats._Instance.save();
             RewardPlayer = true;
             EnablePanel = true;
-            // Unsubscribes from the reward event after the first payout.
+            // Unsubscribes both handlers after the first payout.
             videoAdd.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
-            videoAdd.OnAdRewarded -= this.HandleRewardBasedVideoClosed;
+            videoAdd.OnAdClosed -= this.HandleRewardBasedVideoClosed;
         }
     }
 
@@ -140,6 +140,7 @@ public class ShowAddGameOver : MonoBehaviour
     {
         videoAdd.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
         videoAdd.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        interstitialad.Destroy();
     }
 
 }

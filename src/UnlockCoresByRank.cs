@@ -27,6 +27,12 @@ public class UnlockCoresByRank : MonoBehaviour {
 
     }
 
+    // Undims the text, so the next OnEnable reads the original colour and not the locked one.
+    void OnDisable()
+    {
+        PurchaseText.color = OrinalColor;
+    }
+
     
     private void Start()
     {

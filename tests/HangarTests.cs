@@ -121,6 +121,21 @@ public class HangarTests : Scene
     }
 
     [Fact]
+    public void TheDefaultShipsSlotsStayEditableAfterAnUnownedShip()
+    {
+        stats.ship1 = new CustomShip(2, 0, 0, CustomShip.SlotType.Common, CustomShip.SlotType.Unique);
+        Hangar();
+        Host.Step();
+        shop.currentShip = 1;
+        Host.Step();
+        Assert.False(shop.Slot1Btn.interactable);
+        shop.currentShip = 0;
+        Host.Step();
+        Assert.True(shop.Slot1Btn.interactable);
+        Assert.True(shop.Slot2Btn.interactable);
+    }
+
+    [Fact]
     public void PurchaseCharacterBuysAndEquipsOrEquipsAnOwnedShip()
     {
         stats.Currency = 600;
@@ -227,6 +242,12 @@ public class HangarTests : Scene
         Assert.False(purchase.interactable);
         Assert.Equal(0.5f, purchase.GetComponentInChildren<Text>().color.a);
         Assert.Equal("Captain", rare.transform.Find("Rank").GetComponent<Text>().text);
+
+        shop.CoresPanel.SetActive(false);
+        stats.PlayerRank = 3;
+        shop.EditCore1();
+        Assert.True(purchase.interactable);
+        Assert.Equal(1, purchase.GetComponentInChildren<Text>().color.a);
     }
 
     BuyAmmo Bundle(int price)

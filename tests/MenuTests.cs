@@ -127,7 +127,7 @@ public class MenuTests : Scene
         story.instantMessageText = text;
         var images = Enumerable.Range(1, 5).Select(i => Make("Cinematic" + i, i == 1)).ToArray();
         (story.cinematic1, story.cinematic2, story.cinematic3, story.cinematic4, story.cinematic5) = (images[0], images[1], images[2], images[3], images[4]);
-        story.typingMessage = Enumerable.Range(0, 12).Select(i => "Message number " + i).ToArray();
+        story.typingMessage = Enumerable.Range(0, 11).Select(i => "Message number " + i).ToArray();
         Host.Run(0.1f);
         Assert.StartsWith("Mes", text.text);
         Assert.True(text.text.Length < "Message number 0_".Length);
@@ -143,6 +143,9 @@ public class MenuTests : Scene
             if (shown[tap] > 0) Assert.Equal(new[] { shown[tap] }, images.Select((image, i) => (image, i)).Where(p => p.image.activeSelf).Select(p => p.i + 1));
         }
         Host.Run(1.9f);
+        Tap();
+        Assert.Equal(11, story.messageOrder);
+        Assert.Equal("Message number 10_", text.text);
         Assert.Equal(0, PlayerPrefs.GetInt("LastMission"));
         Host.Run(0.2f);
         Assert.Equal(1, PlayerPrefs.GetInt("LastMission"));

@@ -18,6 +18,7 @@ public class SaveTests : Scene
         stats.ship3.slotA = 4;
         stats.PurchasedCores[4] = 1;
         stats.BundleID = "b1";
+        stats.SeventhCharacter = true;
         Host.PressKey(KeyCode.Space);
         Host.Step();
 
@@ -33,6 +34,7 @@ public class SaveTests : Scene
         Assert.Equal(4, loaded.ship3.slotA);
         Assert.Equal(1, loaded.PurchasedCores[4]);
         Assert.Equal("b1", loaded.BundleID);
+        Assert.True(loaded.SeventhCharacter);
     }
 
     [Fact]

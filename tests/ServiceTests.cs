@@ -99,7 +99,8 @@ public class ServiceTests : Scene
         ShowAdd second = null;
         SceneManager.sceneLoaded += scene => second = Add<ShowAdd>("Ads");
         Host.Step();
-        var banner = (BannerView)typeof(ShowAdd).GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ads);
+        var bannerView = typeof(ShowAdd).GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Instance);
+        var banner = (BannerView)bannerView.GetValue(ads);
         Assert.True(banner.IsLoaded);
         Assert.False(banner.IsShown);
 
@@ -107,6 +108,7 @@ public class ServiceTests : Scene
         Host.Run(0.04f);
         Assert.True(ads);
         Assert.False(second);
+        Assert.Null(bannerView.GetValue(second));
         Assert.True(banner.IsShown);
 
         SceneManager.LoadScene("Tutorial");

@@ -47,6 +47,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Shown = true;
         }
+        public void Destroy() => loaded = false;
     }
 
     public class Reward : EventArgs

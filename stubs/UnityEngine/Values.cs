@@ -59,6 +59,7 @@ namespace UnityEngine
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0, 1);
+        public static float Min(float a, float b) => a < b ? a : b;
     }
 
     public static class Random
